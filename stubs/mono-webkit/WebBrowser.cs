@@ -93,8 +93,6 @@ namespace Mono.WebKit
 		public bool Back() { return false; }
 		public bool Forward() { return false; }
 		public void Home() { }
-		public void Reload() { }
-		public void Reload(ReloadOption option) { }
 		public void Stop() { }
 		public void Go(int index) { }
 		public void Go(int index, bool relative) { }
@@ -107,12 +105,32 @@ namespace Mono.WebKit
 		{
 			m_xHost.BeginInvoke((MethodInvoker)delegate
 			{
-				m_sUrl = url;
-				if (null != LoadStarted) LoadStarted(this, new LoadStartedEventArgs(url, ""));
-				if (null != LoadCommited) LoadCommited(this, new LoadCommitedEventArgs(url));
-				if (null != LoadFinished) LoadFinished(this, new LoadFinishedEventArgs(url));
+				Loaded(url);
 				External("External_Loaded");
 			});
+		}
+
+		// Mono の WebBrowser は Enabled が変わるたび (モーダルダイアログ) に Reload を呼ぶ:
+		// ページはそのままで、読込完了をすぐに知らせる
+		public void Reload()
+		{
+			Reload(ReloadOption.None);
+		}
+
+		public void Reload(ReloadOption option)
+		{
+			if (null != m_sUrl)
+			{
+				Loaded(m_sUrl);
+			}
+		}
+
+		void Loaded(string url)
+		{
+			m_sUrl = url;
+			if (null != LoadStarted) LoadStarted(this, new LoadStartedEventArgs(url, ""));
+			if (null != LoadCommited) LoadCommited(this, new LoadCommitedEventArgs(url));
+			if (null != LoadFinished) LoadFinished(this, new LoadFinishedEventArgs(url));
 		}
 
 		//------------------------------------------------
