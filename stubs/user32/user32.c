@@ -6,6 +6,7 @@
  */
 #include <stdint.h>
 #include <pthread.h>
+#include <unistd.h>
 #include <X11/Xlib.h>
 #include <X11/extensions/Xfixes.h>
 
@@ -28,8 +29,14 @@ static void *watch(void *arg)
 	XFixesSelectSelectionInput(dpy, DefaultRootWindow(dpy), clipboard, XFixesSetSelectionOwnerNotifyMask);
 	for (;;) {
 		XNextEvent(dpy, &ev);
+		if (ev.type != event_base + XFixesSelectionNotify)
+			continue;
+		/* 一度のコピーで続けて来る通知 (形式ごとに所有者を設定するアプリがある) は一回にまとめる */
+		usleep(50000);
+		while (XPending(dpy))
+			XNextEvent(dpy, &ev);
 		unsigned long hwnd = s_viewer;
-		if (ev.type != event_base + XFixesSelectionNotify || !hwnd)
+		if (!hwnd)
 			continue;
 		XEvent msg = {0};
 		msg.xclient.type = ClientMessage;
