@@ -14,8 +14,9 @@ namespace TallaRo
             InitializeComponent();
 
             //製品名とバージョン
-            m_xProduct.Text = Application.ProductName;
-            m_xVersion.Text = "Version " + Application.ProductVersion;
+            System.Reflection.AssemblyName xName = GetType().Assembly.GetName();
+            m_xProduct.Text = xName.Name;
+            m_xVersion.Text = "Version " + xName.Version;
         }
     }
 }
