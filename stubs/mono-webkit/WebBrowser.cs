@@ -160,8 +160,8 @@ namespace Mono.WebKit
 				case "GenerateMarker":
 					xMarker = new Marker();
 					xMarker.m_sID = a[0];
-					xMarker.m_fLat = double.Parse(a[1]);
-					xMarker.m_fLng = double.Parse(a[2]);
+					xMarker.m_fLat = Number(a[1]);
+					xMarker.m_fLng = Number(a[2]);
 					xMarker.m_sTitle = Rest(a, 3);
 					m_xMarkers.Add(xMarker);
 					break;
@@ -181,8 +181,8 @@ namespace Mono.WebKit
 					External("External_RestCenter", Text(m_fLng), Text(m_fLat), m_nZoom.ToString());
 					break;
 				case "MoveDefoult":
-					m_fLat = double.Parse(a[0]);
-					m_fLng = double.Parse(a[1]);
+					m_fLat = Number(a[0]);
+					m_fLng = Number(a[1]);
 					m_nZoom = int.Parse(a[2]);
 					break;
 				case "SetIcon":
@@ -197,6 +197,13 @@ namespace Mono.WebKit
 		static string Rest(string[] a, int n)
 		{
 			return string.Join("\",\"", a, n, a.Length - n);
+		}
+
+		// スクリプトと同じく、数でなければ NaN
+		static double Number(string s)
+		{
+			double f;
+			return double.TryParse(s, out f) ? f : double.NaN;
 		}
 
 		static string Text(double f)
@@ -233,7 +240,7 @@ namespace Mono.WebKit
 		{
 			e.Graphics.DrawString(string.Format("中心 {0}, {1}  ズーム {2}  アイコン {3}\n検索: {4}", Text(m_fLat), Text(m_fLng), m_nZoom, m_nIcon, m_sQuery),
 								  m_xView.Font, Brushes.Black, 4, 4);
-			foreach (Marker xMarker in m_xMarkers)
+			foreach (Marker xMarker in m_xMarkers.FindAll(m => !double.IsNaN(m.m_fLat + m.m_fLng)))
 			{
 				Point pt = ToPoint(xMarker);
 				e.Graphics.FillRectangle(Brushes.Red, pt.X - 4, pt.Y - 4, 9, 9);
