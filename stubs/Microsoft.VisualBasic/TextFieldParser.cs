@@ -78,7 +78,7 @@ namespace Microsoft.VisualBasic.FileIO
 					continue;
 				}
 				char c = sLine[i];
-				string sDelimiter = Array.Find(m_sDelimiters, d => 0 == string.CompareOrdinal(sLine, i, d, 0, d.Length));
+				string sDelimiter = bInQuotes ? null : Array.Find(m_sDelimiters, d => 0 == string.CompareOrdinal(sLine, i, d, 0, d.Length));
 				if (bInQuotes)
 				{
 					if ('"' == c && i + 1 < sLine.Length && '"' == sLine[i + 1])

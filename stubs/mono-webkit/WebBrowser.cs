@@ -233,7 +233,11 @@ namespace Mono.WebKit
 
 		Marker HitTest(Point pt)
 		{
-			return m_xMarkers.FindLast(m => 6 >= Math.Abs(ToPoint(m).X - pt.X) && 6 >= Math.Abs(ToPoint(m).Y - pt.Y));
+			return m_xMarkers.FindLast(m =>
+			{
+				Point xAt = ToPoint(m);
+				return 6 >= Math.Abs(xAt.X - pt.X) && 6 >= Math.Abs(xAt.Y - pt.Y);
+			});
 		}
 
 		void View_Paint(object sender, PaintEventArgs e)
