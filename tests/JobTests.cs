@@ -207,23 +207,25 @@ namespace TallaRoTests
 				w.Form.External_AddMarker("1", "139.7", "35.6");
 				DataRow xRow = w.Get<DataTable>("m_xDT").Rows[0];
 				TextBox xText = w.Get<TextBox>("m_xTextBox");
-				int[] nCopy = w.Get<DataGridView>("m_xDataGridView").Columns.Cast<DataGridViewColumn>().Where(c => "copy" == c.Name).Select(c => c.Index).ToArray();
+				DataGridView xGrid = w.Get<DataGridView>("m_xDataGridView");
+				int[] nCopy = xGrid.Columns.Cast<DataGridViewColumn>().Where(c => "copy" == c.Name).Select(c => c.Index).ToArray();
+				Action<int> copy = n => w.Call("m_xDataGridView_CellContentClick", xGrid, new DataGridViewCellEventArgs(nCopy[n], 0));
 
 				xText.Text = "東京駅";
-				w.Call("m_xDataGridView_CellContentClick", w.Get<DataGridView>("m_xDataGridView"), new DataGridViewCellEventArgs(nCopy[0], 0));
+				copy(0);
 				Assert.Equal("東京駅", xRow["名前"]);
 
 				xText.Text = "03-1234-5678";
-				w.Call("m_xDataGridView_CellContentClick", w.Get<DataGridView>("m_xDataGridView"), new DataGridViewCellEventArgs(nCopy[1], 0));
+				copy(1);
 				Assert.Equal("Tel:03-1234-5678 \r\n", xRow["コメント"]);
 
 				xRow["コメント"] = "Tel:1 \r\nAddr 丸の内";
 				xText.Text = "駅";
-				w.Call("m_xDataGridView_CellContentClick", w.Get<DataGridView>("m_xDataGridView"), new DataGridViewCellEventArgs(nCopy[1], 0));
+				copy(1);
 				Assert.Equal("Tel:1 \r\nData:駅 \r\nAddr 丸の内", xRow["コメント"]);
 
 				xRow["コメント"] = "Addr 丸の内";
-				w.Call("m_xDataGridView_CellContentClick", w.Get<DataGridView>("m_xDataGridView"), new DataGridViewCellEventArgs(nCopy[1], 0));
+				copy(1);
 				Assert.Equal("Data:駅 \r\nAddr 丸の内", xRow["コメント"]);
 			}
 		}
