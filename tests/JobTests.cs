@@ -202,6 +202,14 @@ namespace TallaRoTests
 		[Fact]
 		public void CopyButtons_FillTheNameAndTheComment()
 		{
+			// 表示前は作ったままの並び (ID, 経度, 緯度, >>, 名前, >>, コメント): 名前の >> は 3 列目
+			using (Window w = new Window(false))
+			{
+				w.Form.External_AddMarker("1", "139.7", "35.6");
+				w.Get<TextBox>("m_xTextBox").Text = "東京駅";
+				w.Call("m_xDataGridView_CellContentClick", w.Get<DataGridView>("m_xDataGridView"), new DataGridViewCellEventArgs(3, 0));
+				Assert.Equal("東京駅", w.Get<DataTable>("m_xDT").Rows[0]["名前"]);
+			}
 			using (Window w = new Window())
 			{
 				w.Form.External_AddMarker("1", "139.7", "35.6");

@@ -16,10 +16,14 @@ namespace TallaRoTests
 		public static readonly string InitXml = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "/init.xml";
 		public readonly TallaRo.TallaRo Form;
 
-		public Window()
+		// bShow: false なら表示せず、列はコンストラクタが作った並びのまま
+		public Window(bool bShow = true)
 		{
 			Form = new TallaRo.TallaRo();
-			Form.Show();
+			if (bShow)
+			{
+				Form.Show();
+			}
 			Pump(() => null != Get<WebBrowser>("m_xGoogleMap").Document);
 		}
 

@@ -919,7 +919,7 @@ namespace TallaRo
 			DataGridView row = (DataGridView)sender;
 			if (m_xDataGridView.Columns[e.ColumnIndex].Name == "copy")
 			{
-				if (0 == e.ColumnIndex)
+				if (m_xDataGridView.Columns["copy"].Index == e.ColumnIndex)
 				{
 					string strLocal;
 					strLocal = GetClipboradString();
