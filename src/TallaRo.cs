@@ -485,8 +485,7 @@ namespace TallaRo
 			//Iconロード
 			System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 			System.IO.Stream myStream = myAssembly.GetManifestResourceStream("TallaRo.bmp.defmapIcon.bmp");
-			System.Drawing.Image oImage = (System.Drawing.Image)(new System.Drawing.Bitmap(myStream));
-			m_xMapIcon.Image = oImage;
+			m_xMapIcon.Image = new System.Drawing.Bitmap(myStream);
 			
 			//ソート禁止
 			foreach (DataGridViewColumn column3 in m_xDataGridView.Columns)
@@ -562,9 +561,6 @@ namespace TallaRo
 		//------------------------------------------------
 		public void External_GeoData(string sX, string sY, string sEscapeGeoData)
 		{
-			string sLocalData;
-			sLocalData = sEscapeGeoData;
-
 			//引数判定
 			float fLngEditor;
 			float fLatEditor;
@@ -585,8 +581,7 @@ namespace TallaRo
 				//0.001度未満の位置にあれば
 				if(0.001 > System.Math.Abs(fLngEditor-fLat) && 0.001 > System.Math.Abs(fLatEditor-fLng))
 				{
-					sLocalData = sLocalData.Substring(2);
-					dr["コメント"] = sLocalData;
+					dr["コメント"] = sEscapeGeoData.Substring(2);
 					break;
 				}
 			}
@@ -648,7 +643,7 @@ namespace TallaRo
 							sOut = "\"" + sOut + "\"";
 						}
 
-						sOut = sOut.Replace(char.ConvertFromUtf32((int)0x2212), "-");
+						sOut = sOut.Replace(char.ConvertFromUtf32(0x2212), "-");
 						writer.Write(sOut);
 						if( 4 > nColum )
 						{
@@ -916,7 +911,6 @@ namespace TallaRo
 
 		private void m_xDataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
 		{
-			DataGridView row = (DataGridView)sender;
 			if (m_xDataGridView.Columns[e.ColumnIndex].Name == "copy")
 			{
 				if (m_xDataGridView.Columns["copy"].Index == e.ColumnIndex)
@@ -1129,7 +1123,7 @@ namespace TallaRo
 			System.Windows.Forms.DialogResult result = dlg.ShowDialog();
 			if (result == System.Windows.Forms.DialogResult.OK)
 			{
-				m_xMapIcon.Image = (System.Drawing.Image)(new System.Drawing.Bitmap(dlg.xImage));
+				m_xMapIcon.Image = new System.Drawing.Bitmap(dlg.xImage);
 				int nVal;
 				nVal = dlg.ID;
 				if (0 <= nVal && nVal < 4)
