@@ -564,8 +564,8 @@ namespace TallaRo
 			//引数判定
 			float fLngEditor;
 			float fLatEditor;
-			fLngEditor = float.Parse(sX);
-			fLatEditor = float.Parse(sY);
+			fLatEditor = float.Parse(sX);
+			fLngEditor = float.Parse(sY);
 
 			//一致するデータを得る
 			string sLng;
@@ -579,7 +579,7 @@ namespace TallaRo
 				fLat = float.Parse(sLat);
 				fLng = float.Parse(sLng);
 				//0.001度未満の位置にあれば
-				if(0.001 > System.Math.Abs(fLngEditor-fLat) && 0.001 > System.Math.Abs(fLatEditor-fLng))
+				if(0.001 > System.Math.Abs(fLatEditor-fLat) && 0.001 > System.Math.Abs(fLngEditor-fLng))
 				{
 					dr["コメント"] = sEscapeGeoData.Substring(2);
 					break;
