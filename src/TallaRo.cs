@@ -606,7 +606,7 @@ namespace TallaRo
 		//------------------------------------------------
 		// CSVセーブ
 		//------------------------------------------------
-		private void SaveCvs(String sPath)
+		private void SaveCsv(String sPath)
 		{
 			//ファイル書き込み
 			System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding("Shift_JIS");
@@ -664,7 +664,7 @@ namespace TallaRo
 		//------------------------------------------------
 		// 現在のクリップボード文字列取得
 		//------------------------------------------------
-		private String GetClipboradString()
+		private String GetClipboardString()
 		{
 			return m_xTextBox.Text;
 		}
@@ -772,7 +772,7 @@ namespace TallaRo
 			System.Windows.Forms.DialogResult result = ofd.ShowDialog();
 			if(result == System.Windows.Forms.DialogResult.OK)
 			{
-				SaveCvs(ofd.FileName);
+				SaveCsv(ofd.FileName);
 				if(null != m_xMapIcon.Image )
 				{
 					string path = System.IO.Path.GetDirectoryName(ofd.FileName);
@@ -890,7 +890,7 @@ namespace TallaRo
 		//------------------------------------------------
 		private void m_xLocalSearchBtn_Click(object sender, EventArgs e)
 		{
-				m_xGoogleMap.Document.InvokeScript("ExectuteLocalSearch", new String[] { GetClipboradString() });
+				m_xGoogleMap.Document.InvokeScript("ExectuteLocalSearch", new String[] { GetClipboardString() });
 		}
 
 
@@ -916,7 +916,7 @@ namespace TallaRo
 				if (m_xDataGridView.Columns["copy"].Index == e.ColumnIndex)
 				{
 					string strLocal;
-					strLocal = GetClipboradString();
+					strLocal = GetClipboardString();
 					DataRow dr = m_xDT.Rows[e.RowIndex];
 					dr["名前"] = strLocal;
 
@@ -930,7 +930,7 @@ namespace TallaRo
 				else
 				{
 					string strLocal;
-					strLocal = GetClipboradString();
+					strLocal = GetClipboardString();
 					
 					DataRow dr = m_xDT.Rows[e.RowIndex];
 					string strCrr;

@@ -86,7 +86,7 @@ namespace TallaRoTests
 
 				w.Get<DataTable>("m_xDT").Rows[1]["名前"] = " 浅草寺\u2212本堂";
 				string sOut = Path.Combine(m_sDir, "out.csv");
-				w.Call("SaveCvs", sOut);
+				w.Call("SaveCsv", sOut);
 				string sText = s_xSjis.GetString(File.ReadAllBytes(sOut));
 				Assert.EndsWith("139.8,35.7,\" 浅草寺-本堂\",雷門\r\n", sText);
 				Assert.Equal("out.csv", Saved().m_sDataFile);
